@@ -20,7 +20,7 @@ namespace UnityEngine {
 		internal static int pending = -1;
 
 		//Активные объекты загруженного уровня
-		public static IEnumerable<GameObject> Objects { get { return objects.Where(g => g.activeSelf); } }
+		public static IEnumerable<GameObject> Objects { get { return objects.Where(g => g.activeInHierarchy); } }
 
 		public static void Register(int level, Action build){
 			builders[level] = build;
@@ -81,7 +81,7 @@ namespace UnityEngine {
 
 		//Включённые компоненты активных объектов
 		static List<Component> Live(){
-			return objects.Where(g => g.activeSelf).SelectMany(g => g.components)
+			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components)
 				.Where(c => !(c is Behaviour) || ((Behaviour)c).enabled).ToList();
 		}
 

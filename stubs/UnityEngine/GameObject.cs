@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine (UnityEngine): GameObject, the scene's objects.
-// Find and FindGameObjectsWithTag see only the active, not destroyed objects of the loaded level.
+// Find and FindGameObjectsWithTag see only the active, not destroyed objects of the loaded level;
+// an object is active when it and its parents are.
 using System.Linq;
 using System.Collections.Generic;
 
@@ -14,7 +15,8 @@ namespace UnityEngine {
 		internal List<Component> components = new List<Component>();
 
 		public bool activeSelf { get; private set; } = true;
-		internal bool alive { get { return activeSelf && !destroyed; } }
+		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		internal bool alive { get { return activeInHierarchy && !destroyed; } }
 
 		public GameObject(string name){
 			this.name = name;
@@ -27,11 +29,11 @@ namespace UnityEngine {
 		}
 
 		public static GameObject Find(string name){
-			return Engine.objects.FirstOrDefault(g => g.activeSelf && g.name == name);
+			return Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag){
-			return Engine.objects.Where(g => g.activeSelf && g.tag == tag).ToArray();
+			return Engine.objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 		}
 
 		public T AddComponent<T>() where T : Component, new() {
