@@ -124,8 +124,7 @@ public class Game : MonoBehaviour {
 		
 		Main.bg.SetActive(true);
 		
-		// Uses score as last set by check; Bad never calls check, so a value from an earlier call
-		// or the initial 6 is added.
+		// Uses score as check set it: Good, Open and the timeout call check before nextLevel.
 		Main.ScoreAdd(score);
 		Main.ScoreUp();
 		Main.checkBest();

@@ -19,11 +19,12 @@ public class Timer : MonoBehaviour {
 			PlayerPrefs.SetFloat(Main.id+"_time", Main.timer);
 
 			if(Main.timer<=0){
-				// On timeout all four buttons are marked used before the level advances.
+				// On timeout all four buttons are marked used and graded before the level advances.
 				PlayerPrefs.SetInt(Main.id+"Btn1",1);
 				PlayerPrefs.SetInt(Main.id+"Btn2",1);
 				PlayerPrefs.SetInt(Main.id+"Btn3",1);
 				PlayerPrefs.SetInt(Main.id+"Btn4",1);
+				Main._Game.SendMessage("check");
 				Main._Game.SendMessage("nextLevel");
 			}
 		}
