@@ -81,7 +81,7 @@ namespace UnityEngine {
 
 		//Включённые компоненты активных объектов
 		static List<Component> Live(){
-			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components)
+			return Objects.SelectMany(g => g.components)
 				.Where(c => !(c is Behaviour) || ((Behaviour)c).enabled).ToList();
 		}
 

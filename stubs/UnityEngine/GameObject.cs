@@ -29,11 +29,11 @@ namespace UnityEngine {
 		}
 
 		public static GameObject Find(string name){
-			return Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
+			return Engine.Objects.FirstOrDefault(g => g.name == name);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag){
-			return Engine.objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+			return Engine.Objects.Where(g => g.tag == tag).ToArray();
 		}
 
 		public T AddComponent<T>() where T : Component, new() {
