@@ -123,7 +123,10 @@ public static class Example {
 		Make("next", bg).AddComponent<Button>();
 		Label("info");
 		Label("happy_coins", null, "menu");
-		Label("open_coins", null, "menu");
+		//подсказка "открыть слово": кнопка с ценой шлёт Open объекту Game
+		UIButtonMessage open = Label("open_coins", null, "menu").gameObject.AddComponent<UIButtonMessage>();
+		open.target = game;
+		open.functionName = "Open";
 		Label("remove_coins", null, "menu");
 		for(int i = 1; i < 5; i++){
 			Make("d_" + i);

@@ -209,7 +209,7 @@ public class JobTests : Scenes {
 	[Fact]
 	public void OpenHintGradesTheLevelAndGoesOn(){
 		NewPlayer();
-		GameObject.Find("Game").SendMessage("Open");
+		Do("click open_coins");
 		Assert.Equal("5", Label("lbl").text);
 		Do("wait 2.5");
 		Assert.Equal(5, PlayerPrefs.GetInt("1_score"));
