@@ -11,7 +11,7 @@ using System.Runtime.ExceptionServices;
 namespace UnityEngine {
 
 	public static class Engine {
-		const float step = 0.02f;
+		internal const float step = 0.02f;
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		static Dictionary<int, Action> builders = new Dictionary<int, Action>();

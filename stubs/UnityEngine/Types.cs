@@ -42,7 +42,7 @@ namespace UnityEngine {
 
 	public static class Time {
 		//Шаг FixedUpdate
-		public static float deltaTime = 0.02f;
+		public static float deltaTime = Engine.step;
 	}
 
 	public static class Application {
