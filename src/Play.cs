@@ -126,6 +126,7 @@ public class Play : MonoBehaviour {
 		score = 0;
 		level = 1;
 		rating = 0;
+		Coin = 0;
 		status = Main.setStatus(rating);
 		_status.text = string.Empty;
 		_rating.text = Main.setColor(rating)+rating.ToString("0.0");
@@ -137,11 +138,17 @@ public class Play : MonoBehaviour {
 		PlayerPrefs.DeleteKey(idd+"_level");
 		PlayerPrefs.DeleteKey(idd+"_score");
 		PlayerPrefs.DeleteKey(idd+"_time");
+		PlayerPrefs.DeleteKey(idd+"_coin");
 
 		PlayerPrefs.DeleteKey(idd+"Btn1");
 		PlayerPrefs.DeleteKey(idd+"Btn2");
 		PlayerPrefs.DeleteKey(idd+"Btn3");
 		PlayerPrefs.DeleteKey(idd+"Btn4");
+
+		PlayerPrefs.DeleteKey(idd+"Btn1_");
+		PlayerPrefs.DeleteKey(idd+"Btn2_");
+		PlayerPrefs.DeleteKey(idd+"Btn3_");
+		PlayerPrefs.DeleteKey(idd+"Btn4_");
 
 		PlayerPrefs.DeleteKey(idd+"happy");
 		PlayerPrefs.DeleteKey(idd+"remove");
@@ -159,6 +166,7 @@ public class Play : MonoBehaviour {
 			PlayerPrefs.DeleteKey("0_level");
 			PlayerPrefs.DeleteKey("0_score");
 			PlayerPrefs.DeleteKey("0_time");
+			PlayerPrefs.DeleteKey("0_coin");
 
 			Destroy(Main._Play);
 		}

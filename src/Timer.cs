@@ -8,8 +8,9 @@ public class Timer : MonoBehaviour {
 		if(Main.timer>0 & Main.Game){
 			Main.timer -= Time.deltaTime;
 
-			// 25.3 seconds shows as "00:25".
-			timer.text = Main.timer.ToString("00:00");
+			// 25.3 seconds shows as "00:25", 75.3 as "01:15".
+			int t = (int)(Main.timer+0.5f);
+			timer.text = (t/60).ToString("00")+":"+(t%60).ToString("00");
 
 			if(Main.timer<10){
 				timer.color = new Color(1,0.3f,0.3f,1);

@@ -62,6 +62,7 @@ public class JobTests : Scenes {
 	[Fact]
 	public void DeleteClearsTheProfileAndCardZeroWithTheLastPlayed(){
 		Saved("1", "Анна", 3, 6, 30);
+		Do("press 1");
 		Saved("2", "Борис", 4, 9, 70);
 		PlayerPrefs.SetInt("Best", 20);
 		Example.Start();
@@ -79,6 +80,10 @@ public class JobTests : Scenes {
 		Do("click shadow_btn");
 		Assert.False(PlayerPrefs.HasKey("2") || PlayerPrefs.HasKey("0") || PlayerPrefs.HasKey("0_id"));
 		Assert.Null(GameObject.Find("0"));
+
+		// a new profile in the slot starts level 1 with its own words
+		Do("type 1 Вера");
+		Assert.Equal(Row(baza.words, 1).OrderBy(w => w), Words().OrderBy(w => w));
 	}
 
 	[Fact]

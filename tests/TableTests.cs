@@ -11,5 +11,6 @@ public class TableTests {
 		Assert.Throws<IndexOutOfRangeException>(() => Main.basa(3000, 1));
 		Assert.Equal(baza1.words[1, 1], Main.basa(3001, 1));
 		Assert.Equal(baza1.words[500, 2], Main.basa(3500, 2));
+		Assert.Equal("Аутоиммунный", Main.basa(3183, 1));
 	}
 }
