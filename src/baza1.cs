@@ -1,23 +1,8 @@
 using UnityEngine;
 
-/// <summary>
-/// Component that only carries the static spelling table. Deriving from MonoBehaviour lets it sit
-/// on a GameObject, but the table itself lives on the type, not on any attached instance.
-/// </summary>
+//Вторая таблица слов: уровни 3001-3500; столбец 1 - верное написание
 public class baza1 : MonoBehaviour {
 	
-	/// <summary>
-	/// The constructor has an empty body, and Unity creates MonoBehaviour instances itself when a
-	/// component is added or a scene loads. Setup that needs the engine belongs in Awake or Start
-	/// rather than here, since the table is already filled by its static initializer.
-	/// </summary>
-	public baza1(){}
-	
-	/// <summary>
-	/// Rectangular table of spelling questions, read as words[row, column]. Each row holds exactly
-	/// five strings, and the compiler rejects any row with more or fewer, so a new entry must keep
-	/// all five slots, even empty ones.
-	/// </summary>
 	public static string[,] words = 
 	   new string[,] { 
 {"", "", "", "", "" },
