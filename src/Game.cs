@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Game : MonoBehaviour {
 	
-	private UILabel sp;
+	private UILabel wordLabel;
 	private int rand;
 	private int score = 6;
 	
@@ -21,7 +21,7 @@ public class Game : MonoBehaviour {
 	}
 	
 	public void Good(){
-		sp = Main.w_bg.GetComponent<UILabel>();
+		wordLabel = Main.w_bg.GetComponent<UILabel>();
 		
 		check();
 		
@@ -37,7 +37,7 @@ public class Game : MonoBehaviour {
 	}
 	
 	public void Bad(){
-		sp = Main.w_bg.GetComponent<UILabel>();
+		wordLabel = Main.w_bg.GetComponent<UILabel>();
 		Main.Game = true;
 		Invoke("onStop", 1.0f);
 		
@@ -61,10 +61,10 @@ public class Game : MonoBehaviour {
 		
 		if (Main.Game) {
 			Quavetix.onMusic ("onWrong");
-			sp.color = Main._red;
+			wordLabel.color = Main._red;
 		}else{
 			Quavetix.onMusic ("onWin");
-			sp.color = Main._green;
+			wordLabel.color = Main._green;
 		}
 	}
 	
@@ -124,7 +124,7 @@ public class Game : MonoBehaviour {
 		
 		Main.bg.SetActive(true);
 		
-		// Uses score as check set it: Good, Open and the timeout call check before nextLevel.
+		// score is the grade that check set: Good, Open and the timeout call check before nextLevel.
 		Main.ScoreAdd(score);
 		Main.ScoreUp();
 		Main.checkBest();
@@ -161,10 +161,10 @@ public class Game : MonoBehaviour {
 	}
 	
 	public void coTween(GameObject Obj, float time, Vector3 fromPos, Vector3 toPos, float wait){
-		TweenPosition aa = Obj.AddComponent<TweenPosition>();
-		aa.from = fromPos;
-		aa.to = toPos;
-		aa.delay = wait;
-		aa.duration = time;
+		TweenPosition tween = Obj.AddComponent<TweenPosition>();
+		tween.from = fromPos;
+		tween.to = toPos;
+		tween.delay = wait;
+		tween.duration = time;
 	}
 }

@@ -152,10 +152,10 @@ public class Main : MonoBehaviour {
 			Game = true;
 			
 			//Инициализация генератора слов
-			ArrayList aw = new ArrayList();
+			ArrayList words = new ArrayList();
 			
 			for(int q=1; q<5; q++){
-				aw.Add(basa(level,q));
+				words.Add(basa(level,q));
 			}
 			
 			// The shuffled order is stored per button under "Btn{e}_" so reopening the level shows
@@ -165,10 +165,10 @@ public class Main : MonoBehaviour {
 				if(PlayerPrefs.HasKey(id+"Btn"+e+"_")){
 					GameObject.Find("w"+e.ToString()).GetComponent<UILabel>().text = PlayerPrefs.GetString(id+"Btn"+e+"_");
 				} else{
-					int n = UnityEngine.Random.Range(0,aw.Count);
-					PlayerPrefs.SetString(id+"Btn"+e+"_",(string)aw[n]);
-					GameObject.Find("w"+e.ToString()).GetComponent<UILabel>().text = (string)aw[n];
-					aw.RemoveAt(n);
+					int n = UnityEngine.Random.Range(0,words.Count);
+					PlayerPrefs.SetString(id+"Btn"+e+"_",(string)words[n]);
+					GameObject.Find("w"+e.ToString()).GetComponent<UILabel>().text = (string)words[n];
+					words.RemoveAt(n);
 				}
 			}
 		}
@@ -337,8 +337,8 @@ public class Main : MonoBehaviour {
 		tm.duration = 0.5f;
 	}
 
-	public static void CoinAdd(int AddScore){
-		Coin+= AddScore;
+	public static void CoinAdd(int AddCoin){
+		Coin+= AddCoin;
 
 		// Writes under the profile in "0_id", which onSave keeps equal to id.
 		PlayerPrefs.SetInt(PlayerPrefs.GetString("0_id")+"_coin",Coin);
